@@ -18,20 +18,18 @@ public static class Program
     {
         float[] axes = [.. line.Split(' ').Select(a => float.TryParse(a, out var v) ? v : 0), 0, 0];
         (Input.axes["Horizontal"], Input.axes["Vertical"]) = (axes[0], axes[1]);
-        var menu = Find<Menu>();
+        var menu = Engine.Find<Menu>();
         if (line == "credits")
             menu?.Credits();
         if (line == "play")
             menu?.LoadLevelAsync(1);
         Engine.Step();
-        var player = Find<Player>();
+        var player = Engine.Find<Player>();
         if (!player)
-            return $"menu credits={Find<Menu>().creditsCanvas.activeSelf}";
+            return $"menu credits={Engine.Find<Menu>().creditsCanvas.activeSelf}";
         var t = player.transform;
         return $"level x={t.position.x:F2} y={t.position.y:F2} tilt={t.rotation.eulerAngles.x:F0} camera={Camera.main.transform.position.x:F2} sprite={player.GetComponent<SpriteRenderer>().sprite?.name} flash={player.flash.activeSelf} hazards={Engine.Live<Hazard>().Count}";
     }
-
-    public static T Find<T>() => Engine.Live<T>().FirstOrDefault();
 
     static T Add<T>(string name) where T : Component, new() => new GameObject(name).AddComponent<T>();
 

@@ -110,7 +110,7 @@ public class Transform : Component
 
 public class Camera : Component
 {
-    public static Camera main => Engine.Live<Camera>().FirstOrDefault();
+    public static Camera main => Engine.Find<Camera>();
 }
 
 public class Collider : Component;
@@ -175,6 +175,7 @@ public static class Engine
     internal static List<Coroutine> routines = new();
     internal static double time;
     public static List<T> Live<T>() => scene.Where(o => o && o.activeSelf).SelectMany(o => o.components.OfType<T>()).ToList();
+    public static T Find<T>() => Live<T>().FirstOrDefault();
 
     public static void Step()
     {

@@ -19,7 +19,7 @@ public class GameTests
     {
         var lines = Run(["play", .. Enumerable.Repeat("1 1", 500)]).Split('\n');
         Assert.StartsWith("level x=0.69 y=0.69 tilt=60 camera=0.59", lines[51]);
-        var p = Program.Find<Player>();
+        var p = Engine.Find<Player>();
         Assert.All([p.walls, p.spawner], t => Assert.Equal(p.transform.position.x, t.position.x));
         Assert.NotEmpty(Engine.Live<Hazard>());
         // Spawned every third frame, the count repeats once it has levelled off.
@@ -32,7 +32,7 @@ public class GameTests
         Assert.StartsWith("sound bubble\nmenu credits=True\nsound bubble\nmenu credits=False\nsound bubble\nlevel ", Run("credits", "credits", "play"));
         string Hit()
         {
-            Object.Instantiate(Program.Find<Spawner>().hazards[1], default, default, null);
+            Object.Instantiate(Engine.Find<Spawner>().hazards[1], default, default, null);
             return Program.Frame("0 0");
         }
         Assert.Contains("sprite=turt2Life flash=True", Hit());
