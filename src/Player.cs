@@ -89,7 +89,7 @@ public class Player : MonoBehaviour
                 spriteRenderer.sprite = turt1Life;
                 bSprite.sprite = bottom1Life;
             }
-            else
+            else if (life == 0)
             {
                 Sound.instance.Death();
 
