@@ -5,7 +5,7 @@ public class Spawner : MonoBehaviour
     public Transform hazardsParent;
     public GameObject[] hazards;
     public float spawnCooldown = 0.05f;
-    public float chanChancePer100 = 0.1f;
+    public float chancePer100 = 0.1f;
 
     private void Start()
     {
@@ -18,7 +18,7 @@ public class Spawner : MonoBehaviour
 
         int hazardIndex;
         // The value is a percent, so 0.1 means a 0.001 chance of index 0 per spawn.
-        if (Random.Range(0f, 1f) <= (chanChancePer100 / 100))
+        if (Random.Range(0f, 1f) <= (chancePer100 / 100))
         {
             hazardIndex = 0;
         }
