@@ -41,6 +41,6 @@ public class Spawner : MonoBehaviour
 
         Vector3 spawnPosition = new Vector3(Random.Range(-6 + transform.position.x, 6 + transform.position.x), Random.Range(-0.5f, 0.5f), 9);
 
-        _ = Instantiate(hazards[hazardIndex], spawnPosition, spawnRotation, hazardsParent);
+        Instantiate(hazards[hazardIndex], spawnPosition, spawnRotation, hazardsParent);
     }
 }
