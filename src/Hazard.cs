@@ -8,7 +8,7 @@ public class Hazard : MonoBehaviour
     {
         // Once the hazard passes behind the camera it is removed; a tagged parent holds the whole
         // group, so destroying it takes the siblings too.
-        if(transform.position.z < (Camera.main.transform.position.z))
+        if(transform.position.z < Camera.main.transform.position.z)
         {
             if(transform.parent && transform.parent.CompareTag("Hazard"))
             {
